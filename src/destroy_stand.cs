@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class destroy_stand : MonoBehaviour {
+	float Lasttime;
+	GameObject new_sprite2;
+	public int count = -9;
+	public int round = 1;
+	Vector3 main;
+	
+	public bool kill_stones;
+	void Start () {
+		main = GameObject.Find ("stand").transform.position;
+		Lasttime = Time.time;
+		Vector3 stand_new=new Vector3(GameObject.Find("stand").transform.position.x, GameObject.Find("stand").transform.position.y-8f,0  );
+	}
+	
+	void Update () {
+		// A new round starts once every counted vase is gone, or after 7 seconds.
+		if ((count == 0) | (Time.time-Lasttime>7)) {
+			round++;
+			GameObject.Find("Round").GetComponent<TextMesh>().text=round.ToString();
+			Lasttime=Time.time;
+			Vector3 position1 = GameObject.Find("stand").transform.position;
+			Vector3 stand_new=new Vector3(GameObject.Find("stand").transform.position.x, GameObject.Find("stand").transform.position.y-8f,0  );
+			Debug.Log("func");
+			new_sprite2 =Instantiate(Resources.Load<GameObject>("img/stand(Clone)")) as GameObject;
+			new_sprite2.transform.name="stand(Clone)";
+			// The new stand starts 8 units above and slides into the old place, while the old one
+			// drops 8 below; both take 2 seconds.
+			new_sprite2.transform.position = new Vector3(GameObject.Find("stand").transform.position.x, GameObject.Find("stand").transform.position.y+8f,0  );
+			iTween.MoveTo(new_sprite2, iTween.Hash("position", position1, "time", 2,"onCompleteTarget",gameObject));
+			kill_stones=true;
+			GameObject.Find("install").GetComponent<MSound>().play();
+			iTween.MoveTo(GameObject.Find("stand"),iTween.Hash("position", stand_new, "time", 2, "onComplete","Kill","onCompleteTarget",gameObject));
+			// This tween has no position and serves as a 2-second timer that calls stone.
+			iTween.MoveTo(GameObject.Find("PauseBtn"),iTween.Hash("time", 2,"onComplete","stone","onCompleteTarget",gameObject));
+			// The rename comes after the old stand's tween has started, so that Find still reached
+			// the old one.
+			new_sprite2.transform.name="stand";
+			kill_stones=false;
+		}
+	}
+	void stone()
+	{
+		kill_stones = false;
+	}
+	void Kill()
+	{
+		Debug.Log("bla");
+		Destroy(GameObject.Find("stand"));
+	}
+}

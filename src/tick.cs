@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class tick : MonoBehaviour {
+    private bool show=true;
+    bool ticka;
+    private float Lasttime;
+    private int count;
+
+    void Start () {
+        ticka = true;
+        Lasttime = Time.time;
+        // Reduces count on destroy_stand by 9 when the clock starts.
+        GameObject.Find("up").GetComponent<destroy_stand>().count-=9;
+	}
+	void Update () {
+        if (ticka & Time.time-Lasttime>=1) {
+            // 6 degrees per second, so 60 ticks make one full turn.
+            transform.Rotate(new Vector3(0,0, -6.0000024f));
+            Lasttime = Time.time;
+            count++;
+
+
+        }
+        // show makes the level finish and the win sound play only once after the 60th tick.
+        if(count==60 && show)
+        {
+            GameObject.Find("Main Camera").GetComponent<Game>().Complete(true, 0);
+            show=false;
+            GameObject.Find("win").GetComponent<MSound>().play();
+        }
+
+	}
+}
