@@ -37,7 +37,6 @@ public class destroy_stand : MonoBehaviour {
 			// The rename comes after the old stand's tween has started, so that Find still reached
 			// the old one.
 			new_sprite2.transform.name="stand";
-			kill_stones=false;
 		}
 	}
 	void stone()

@@ -9,8 +9,8 @@ public class tick : MonoBehaviour {
     void Start () {
         ticka = true;
         Lasttime = Time.time;
-        // Reduces count on destroy_stand by 9 when the clock starts.
-        GameObject.Find("up").GetComponent<destroy_stand>().count-=9;
+        // Adds back the 9 that destroy_stand's count starts below zero, so it counts the stand's vases.
+        GameObject.Find("up").GetComponent<destroy_stand>().count+=9;
 	}
 	void Update () {
         if (ticka & Time.time-Lasttime>=1) {
