@@ -80,7 +80,7 @@ public class destroy : MonoBehaviour {
 			GameObject.Find("Score").GetComponent<TextMesh>().text = Score.ToString();
 			// Des_count is a double, so the division keeps its fraction: 3 breaks from 4 throws
 			// gives 75.
-			int proc = (int)((Des_count/GameObject.Find("girl").GetComponent<StoneCounter>().count_stones)*100);
+			int proc = (int)((Des_count/GameObject.Find("girl").GetComponent<Piu_piu>().count_stones)*100);
 			GameObject.Find("Ac").GetComponent<TextMesh>().text = proc.ToString();
 
 			Abg.transform.position = gameObject.transform.position;
