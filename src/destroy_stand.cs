@@ -15,8 +15,8 @@ public class destroy_stand : MonoBehaviour {
 	}
 	
 	void Update () {
-		// A new round starts once every counted vase is gone, or after 7 seconds.
-		if ((count == 0) | (Time.time-Lasttime>7)) {
+		// A new round starts once every counted vase is gone, or after 7 seconds, but not while the stand changes.
+		if (!kill_stones & ((count == 0) | (Time.time-Lasttime>7))) {
 			round++;
 			GameObject.Find("Round").GetComponent<TextMesh>().text=round.ToString();
 			Lasttime=Time.time;
@@ -31,7 +31,7 @@ public class destroy_stand : MonoBehaviour {
 			iTween.MoveTo(new_sprite2, iTween.Hash("position", position1, "time", 2,"onCompleteTarget",gameObject));
 			kill_stones=true;
 			GameObject.Find("install").GetComponent<MSound>().play();
-			iTween.MoveTo(GameObject.Find("stand"),iTween.Hash("position", stand_new, "time", 2, "onComplete","Kill","onCompleteTarget",gameObject));
+			iTween.MoveTo(GameObject.Find("stand"),iTween.Hash("position", stand_new, "time", 2, "onComplete","Kill","onCompleteTarget",gameObject,"onCompleteParams",GameObject.Find("stand")));
 			// This tween has no position and serves as a 2-second timer that calls stone.
 			iTween.MoveTo(GameObject.Find("PauseBtn"),iTween.Hash("time", 2,"onComplete","stone","onCompleteTarget",gameObject));
 			// The rename comes after the old stand's tween has started, so that Find still reached
@@ -43,9 +43,10 @@ public class destroy_stand : MonoBehaviour {
 	{
 		kill_stones = false;
 	}
-	void Kill()
+	// The old stand comes with the tween, since the new one bears its name by then.
+	void Kill(GameObject stand)
 	{
 		Debug.Log("bla");
-		Destroy(GameObject.Find("stand"));
+		Destroy(stand);
 	}
 }

@@ -16,8 +16,8 @@ public class iTween : MonoBehaviour {
 		return hash;
 	}
 	/// <summary>
-	/// Moves target to "position" (when given) over "time" seconds of game time, then sends "onComplete" to
-	/// "onCompleteTarget" and takes itself off.
+	/// Moves target to "position" (when given) over "time" seconds of game time, then sends "onComplete" with
+	/// "onCompleteParams" to "onCompleteTarget" and takes itself off.
 	/// </summary>
 	public static void MoveTo(GameObject target, Hashtable args) {
 		iTween tween = target.AddComponent<iTween>();
@@ -35,6 +35,6 @@ public class iTween : MonoBehaviour {
 			return;
 		Destroy(this);
 		if (args.Contains("onComplete"))
-			((GameObject)args["onCompleteTarget"]).SendMessage((string)args["onComplete"]);
+			((GameObject)args["onCompleteTarget"]).SendMessage((string)args["onComplete"], args["onCompleteParams"]);
 	}
 }

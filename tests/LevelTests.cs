@@ -150,6 +150,17 @@ public class LevelTests {
 	}
 
 	[Fact]
+	public void AStandWithNothingToCountGivesWayOnceItIsInPlace()
+	{
+		// Stands with no vases count nothing, as stands of black vases alone do.
+		Engine.Prefab("img/stand(Clone)", new GameObject("stand(Clone)"));
+		Program.Play(8.9f);
+		Assert.Equal("2", Text("Round"));
+		Program.Play(0.3f);
+		Assert.Equal("3", Text("Round"));
+	}
+
+	[Fact]
 	public void ClockCompletesTheLevelOnceAfterSixtyTicks()
 	{
 		Program.Play(59.5f);
