@@ -32,7 +32,7 @@ public class destroy : MonoBehaviour {
 		}
 	}
 	void Update()
-	{ bool bl=true;
+	{
 		if ((Time.time - Lasttime>1) & (transform.name=="ball_p(Clone)")) {
 			Destroy(gameObject);
 		}
@@ -44,34 +44,34 @@ public class destroy : MonoBehaviour {
 			}
 			Destroy(gameObject);
 		}
-		if((GameObject.Find ("up").GetComponent<destroy_stand>().kill_stones==bl)&(transform.name=="ball_p(Clone)")){Destroy (gameObject);}
+		if((GameObject.Find ("up").GetComponent<destroy_stand>().kill_stones)&(transform.name=="ball_p(Clone)")){Destroy (gameObject);}
 	}
 	void OnCollisionEnter2D (Collision2D coll) {
-		GameObject Abg = null;
+		GameObject broken_vase = null;
 		if(((coll.gameObject.tag == "ball")&(gameObject.tag=="Respawn")))
 		{
 			switch (GetComponent<SpriteRenderer>().sprite.name)
 			{
 			case("v_1"):
-				Abg = Instantiate(Resources.Load<GameObject>("prefabs/vase_r")) as GameObject;
+				broken_vase = Instantiate(Resources.Load<GameObject>("prefabs/vase_r")) as GameObject;
 				GameObject.Find("up").GetComponent<destroy_stand>().count--;
 				Score++;
 				Des_count++;
 				break;
 			case("v_2"):
-				Abg = Instantiate(Resources.Load<GameObject>("prefabs/vase_y")) as GameObject;
+				broken_vase = Instantiate(Resources.Load<GameObject>("prefabs/vase_y")) as GameObject;
 				GameObject.Find("up").GetComponent<destroy_stand>().count--;
 				Score+=100;
 				Des_count++;
 				break;
 			case("v_3"):
-				Abg = Instantiate(Resources.Load<GameObject>("prefabs/vase_b")) as GameObject;
+				broken_vase = Instantiate(Resources.Load<GameObject>("prefabs/vase_b")) as GameObject;
 				GameObject.Find("up").GetComponent<destroy_stand>().count--;
 				Score+=10;
 				Des_count++;
 				break;
 			case("v_4"):
-				Abg = Instantiate(Resources.Load<GameObject>("prefabs/vase_black")) as GameObject;
+				broken_vase = Instantiate(Resources.Load<GameObject>("prefabs/vase_black")) as GameObject;
 				Score-=100;
 				Des_count++;
 				break;
@@ -80,10 +80,10 @@ public class destroy : MonoBehaviour {
 			GameObject.Find("Score").GetComponent<TextMesh>().text = Score.ToString();
 			// Des_count is a double, so the division keeps its fraction: 3 breaks from 4 throws
 			// gives 75.
-			int proc = (int)((Des_count/GameObject.Find("girl").GetComponent<Piu_piu>().count_stones)*100);
-			GameObject.Find("Ac").GetComponent<TextMesh>().text = proc.ToString();
+			int accuracy = (int)((Des_count/GameObject.Find("girl").GetComponent<Piu_piu>().count_stones)*100);
+			GameObject.Find("Ac").GetComponent<TextMesh>().text = accuracy.ToString();
 
-			Abg.transform.position = gameObject.transform.position;
+			broken_vase.transform.position = gameObject.transform.position;
 			
 			// Destroy takes effect after the frame, so this object and coll.gameObject are still
 			// usable below.
