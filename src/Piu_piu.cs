@@ -16,36 +16,36 @@ public class Piu_piu : MultiTouch {
     /// side of the drag.
     /// </summary>
     double angle=209;
-    private float LasTime;
+    private float Lasttime;
 
-    float t;
-    Quaternion starto;
+    float release_time;
+    Quaternion rest_rotation;
     public double count_stones;
 
     void Start () {
         GameObject.Find ("up").GetComponent<destroy> ().clear ();
         count_stones = 0;
-        starto=transform.rotation;
-        LasTime = Time.time;
+        rest_rotation=transform.rotation;
+        Lasttime = Time.time;
 	}
     /// <summary>
     /// Restores the rest pose and default angles after a throw or blink.
     /// </summary>
     void Refresh()
     {
-        transform.rotation=starto;
+        transform.rotation=rest_rotation;
         angle=209;
         start_angle = 180;
     }
     bool eye_close=false;
     bool shoot;
-    bool res=false;
+    bool released=false;
 	void Update () {
         if (!shoot) {
             // Blink closes the eyes every 4 seconds of idle time; the 0.3 second check below
             // reopens them.
-            if (Time.time - LasTime > 4 & !eye_close) {
-                LasTime = Time.time;
+            if (Time.time - Lasttime > 4 & !eye_close) {
+                Lasttime = Time.time;
                 Refresh ();
                 gameObject.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("img/2");
                 eye_close = true;
@@ -53,16 +53,16 @@ public class Piu_piu : MultiTouch {
             }
 
 
-            if (eye_close & Time.time - LasTime > 0.3f) {
+            if (eye_close & Time.time - Lasttime > 0.3f) {
                 gameObject.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("img/1");
 
                 eye_close = false;
-                LasTime = Time.time;
+                Lasttime = Time.time;
             }
         } else {
             // Holding the timer at now while aiming makes the blink wait a full 4 seconds after
             // release.
-            LasTime = Time.time;
+            Lasttime = Time.time;
         }
 
         // X and y are converted separately, so each axis maps from its own screen edge.
@@ -83,14 +83,14 @@ public class Piu_piu : MultiTouch {
             // Drag distance in world units becomes the throw power.
             power=Math.Sqrt(Math.Pow(B_x-Ax,2)+Math.Pow(B_y-Ay,2));
 
-            float czag = (float)(start_angle - ang);
+            float turn = (float)(start_angle - ang);
             // Only angles strictly between 120 and 180 rotate the sprite; outside that range the
             // last valid angle and rotation stay.
             if(ang<180 &ang>120)
             {
                 // Rotating by the difference from the previous angle keeps the total rotation
                 // equal to the current angle.
-                transform.Rotate(new Vector3(0, 0,- czag ));
+                transform.Rotate(new Vector3(0, 0,- turn ));
 
                 start_angle=ang;
                 angle = ang + 30;
@@ -101,11 +101,11 @@ public class Piu_piu : MultiTouch {
         }else
         {
             // Shows the release sprite for 0.3 seconds before resetting the pose.
-            if(res & Time.time-t>0.3)
+            if(released & Time.time-release_time>0.3)
             {
                 gameObject.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("img/1");
                 Refresh();
-                res=false;
+                released=false;
             }
         }
 	}
@@ -125,9 +125,9 @@ public class Piu_piu : MultiTouch {
     public override void OnTouchEnded()
     {
         count_stones++;
-        res=true;
+        released=true;
         shoot = false;
-        t = Time.time;
+        release_time = Time.time;
         gameObject.GetComponent<SpriteRenderer> ().sprite = Resources.Load<Sprite> ("img/4");
         Debug.Log(angle);
         target=false;
@@ -141,9 +141,9 @@ public class Piu_piu : MultiTouch {
     public override void OnMouseUp()
     {
         count_stones++;
-        res=true;
+        released=true;
         shoot = false;
-        t = Time.time;
+        release_time = Time.time;
 
         GameObject.Find ("spring").GetComponent<MSound> ().play ();
 
